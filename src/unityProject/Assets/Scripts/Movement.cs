@@ -153,6 +153,16 @@ public class Movement : MonoBehaviour
 
             Ammo[index] = ammoAmount;
         }
+
+        // Every move is one turn for the enemies
+        foreach (EnemyController enemy in FindObjectsOfType(typeof(EnemyController)))
+        {
+            enemy.TakeTurn();
+        }
+        foreach (AmmoEnemyController enemy in FindObjectsOfType(typeof(AmmoEnemyController)))
+        {
+            enemy.TakeTurn();
+        }
     }
 
     // Reloads after collecting ammo
