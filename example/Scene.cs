@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 public static class Scene
 {
-    public static readonly string[] Colours = { "Red", "Pink", "Green", "Yellow", "Blue", "Cyan" };
+    private static readonly string[] Colours = { "Red", "Pink", "Green", "Yellow", "Blue", "Cyan" };
 
     public static void Build()
     {
