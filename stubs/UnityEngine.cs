@@ -405,7 +405,7 @@ namespace UnityEngine
     // The host's frame loop, as Unity runs it
     public static class Engine
     {
-        public const float FrameTime = 1f / 60;
+        private const float FrameTime = 1f / 60;
         public static List<string> log = new List<string>();
         internal static float time;
         internal static List<GameObject> scene = new List<GameObject>();

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace Boo.Lang
 {
@@ -51,12 +50,7 @@ namespace Boo.Lang.Runtime
             {
                 return value;
             }
-            MethodInfo conversion = toType.GetMethod("op_Implicit", new Type[] { value.GetType() });
-            if (conversion == null)
-            {
-                throw new InvalidCastException("Cannot coerce " + value.GetType() + " to " + toType);
-            }
-            return conversion.Invoke(null, new object[] { value });
+            return toType.GetMethod("op_Implicit", new Type[] { value.GetType() }).Invoke(null, new object[] { value });
         }
     }
 }
