@@ -37,6 +37,15 @@ public class JobTests
         Scene.Step("left");
         Assert.Equal(1, Camera.currentLevel);
         Assert.Equal("(1.0, 22.0, -10.0)", Camera.transform.position.ToString());
+        Scene.Step("left");
+        Assert.Equal(0, Camera.currentLevel);
+        Assert.Equal("(75.0, 150.0, 26.0)", Camera.transform.position.ToString());
+        foreach (string key in new[] { "up", "right", "right", "right", "right" })
+        {
+            Scene.Step(key);
+        }
+        Assert.Equal(0, Camera.currentLevel);
+        Assert.Equal("(75.0, 150.0, 26.0)", Camera.transform.position.ToString());
     }
 
     [Fact]
@@ -105,8 +114,12 @@ public class JobTests
     [Fact]
     public void AShotAmmoEnemyLeavesAPackThatRefillsEveryFace()
     {
-        Play("up");
-        Assert.Null(GameObject.Find("AmmoEnemy"));
+        Play();
+        GameObject other = GameObject.Find("AmmoEnemy");
+        Object.Instantiate(other);
+        other.transform.position = new Vector3(-6, 1, -15);
+        Scene.Step("up");
+        Assert.Null(GameObject.Find("AmmoEnemy(Clone)"));
         Assert.Equal("(2.0, 1.0, -14.0)", Position("AmmoPack"));
         Play("up", "down", "down", "down", "down");
         Assert.Contains("sound Ammo_Pick_Sound", Engine.log);

@@ -40,7 +40,7 @@ public class AmmoEnemyController : MonoBehaviour
                 // Create ammo object
                 GameObject ammoPack = new GameObject("AmmoPack", typeof(SphereCollider), typeof(MeshFilter), typeof(MeshRenderer), typeof(Rigidbody), typeof(Light), typeof(Ammo));
                 ammoPack.GetComponent<SphereCollider>().radius = 0.25f;
-                ammoPack.transform.position = GameObject.Find("AmmoEnemy").transform.position;
+                ammoPack.transform.position = transform.position;
                 ammoPack.GetComponent<SphereCollider>().isTrigger = true;
 
                 ammoPack.GetComponent<Rigidbody>().useGravity = false;

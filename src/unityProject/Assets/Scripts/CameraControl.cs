@@ -78,6 +78,8 @@ public class CameraControl : MonoBehaviour
 
     public virtual void MoveCamera()
     {
+        int startLevel = currentLevel;
+
         if ((currentLevel >= 1) && ((Input.GetKeyDown("left") == true) && (navInputAvailable == true)))
         {
             navInputAvailable = false;
@@ -95,7 +97,7 @@ public class CameraControl : MonoBehaviour
             playInputAvailable = false;
 
             transform.position = nextLevelPos;
-            currentLevel++;
+            currentLevel = (currentLevel + 1) % 5;
 
             navInputAvailable = true;
         }
@@ -132,7 +134,7 @@ public class CameraControl : MonoBehaviour
             navInputAvailable = true;
         }
 
-        if (currentLevel == 0 && Input.anyKeyDown == true && navInputAvailable == true)
+        if (startLevel == 0 && Input.anyKeyDown == true && navInputAvailable == true)
         {
             navInputAvailable = false;
             playInputAvailable = false;
