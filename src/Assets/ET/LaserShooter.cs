@@ -58,7 +58,7 @@ public class LaserShooter : MonoBehaviour
 		go.GetComponent<CapsuleCollider>().isTrigger = false;
 		go.transform.position = GameObject.Find("Player").transform.position + new Vector3(0f, 0f, 0f);
 		go.GetComponent<Rigidbody>().useGravity = false;
-		go.GetComponent<Light>().color = (Color) colour;
+		go.GetComponent<Light>().color = colour;
 		go.GetComponent<Light>().type = LightType.Point;
 		go.GetComponent<Light>().intensity = 1;
 		go.GetComponent<Light>().range = 20;

@@ -93,7 +93,7 @@ public class Rotation : MonoBehaviour
 
 	public virtual UnityScript.Lang.Array VectorMultiplication(UnityScript.Lang.Array vector, UnityScript.Lang.Array RotToPerform)
 	{
-		UnityScript.Lang.Array ans = (UnityScript.Lang.Array) new int[6];
+		UnityScript.Lang.Array ans = new int[6];
 		int sum;
 		
 		int j;

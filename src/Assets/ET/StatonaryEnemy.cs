@@ -14,25 +14,25 @@ public class StatonaryEnemy : MonoBehaviour
 	public virtual void Start()
 	{
 		this.health = 1;
-		this.mesh = (object)Resources.Load("Assets/Enemy") as Mesh;
+		this.mesh = Resources.Load("Assets/Enemy") as Mesh;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (((UnityEngine.Object) other.gameObject).name == "Laser")
+		if (other.gameObject.name == "Laser")
 		{
 			this.health--;
-			UnityEngine.Object.Destroy((UnityEngine.Object) other.gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 			if (this.health == 0)
 			{
-				UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+				UnityEngine.Object.Destroy(this.gameObject);
 				AudioClip clip = (AudioClip) Resources.Load("Enemy_Pop_Sound");
 				GameObject.Find("Cube").GetComponent<AudioSource>().PlayOneShot(clip);
 			}
 		}
-		if (((UnityEngine.Object) other.gameObject).name == "Player")
+		if (other.gameObject.name == "Player")
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object) other.gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 		}
 	}
 }

@@ -34,7 +34,7 @@ public class Movement : MonoBehaviour
         if (Input.GetKeyDown("left") && RuntimeServices.EqualityOperator(Ammo[1], 0) && GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable == true)
         {
             // Shoot Component
-            gameObject.GetComponent<LaserShooter>().Shoot(2, (float)shootSpeed, 0, 0);
+            gameObject.GetComponent<LaserShooter>().Shoot(2, shootSpeed, 0, 0);
 
             // Start Reload
             Ammo[1] = NumberOfReloadMoves;
@@ -58,7 +58,7 @@ public class Movement : MonoBehaviour
         if (Input.GetKeyDown("right") && RuntimeServices.EqualityOperator(Ammo[3], 0) && GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable == true)
         {
             // Shoot Component
-            gameObject.GetComponent<LaserShooter>().Shoot(4, (float)-shootSpeed, 0, 0);
+            gameObject.GetComponent<LaserShooter>().Shoot(4, -shootSpeed, 0, 0);
 
             // Start Reload
             Ammo[3] = NumberOfReloadMoves;
@@ -81,7 +81,7 @@ public class Movement : MonoBehaviour
         if (Input.GetKeyDown("up") && RuntimeServices.EqualityOperator(Ammo[0], 0) && GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable == true)
         {
             // Shoot Component
-            gameObject.GetComponent<LaserShooter>().Shoot(1, 0, (float)-shootSpeed, 1);
+            gameObject.GetComponent<LaserShooter>().Shoot(1, 0, -shootSpeed, 1);
 
             // Start Reload
             Ammo[0] = NumberOfReloadMoves;
@@ -104,7 +104,7 @@ public class Movement : MonoBehaviour
         if (Input.GetKeyDown("down") && RuntimeServices.EqualityOperator(Ammo[4], 0) && GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable == true)
         {
             // Shoot Component
-            gameObject.GetComponent<LaserShooter>().Shoot(5, 0, (float)shootSpeed, 1);
+            gameObject.GetComponent<LaserShooter>().Shoot(5, 0, shootSpeed, 1);
 
             // Start Reload
             Ammo[4] = NumberOfReloadMoves;
