@@ -35,8 +35,7 @@ public class Rotation : MonoBehaviour
 	public virtual IEnumerator Rotate(object direction)
 	{
 		AudioClip thudSound = (AudioClip)Resources.Load("Thud_Sound");
-		object currentDirection = direction;
-		if (RuntimeServices.EqualityOperator(currentDirection, "right"))
+		if (RuntimeServices.EqualityOperator(direction, "right"))
 		{
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = false;
 			rotToPerform = rotateRight;
@@ -49,7 +48,7 @@ public class Rotation : MonoBehaviour
 			GameObject.Find("Player").transform.position = GameObject.Find("Player").transform.position + new Vector3(-0.5f, -Mathf.Sqrt(2f) / 2f, 0f);
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = true;
 		}
-		else if (RuntimeServices.EqualityOperator(currentDirection, "left"))
+		else if (RuntimeServices.EqualityOperator(direction, "left"))
 		{
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = false;
 			rotToPerform = rotateLeft;
@@ -62,7 +61,7 @@ public class Rotation : MonoBehaviour
 			GameObject.Find("Player").transform.position = GameObject.Find("Player").transform.position + new Vector3(0.5f, -Mathf.Sqrt(2f) / 2f, 0f);
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = true;
 		}
-		else if (RuntimeServices.EqualityOperator(currentDirection, "up"))
+		else if (RuntimeServices.EqualityOperator(direction, "up"))
 		{
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = false;
 			rotToPerform = rotateUp;
@@ -75,7 +74,7 @@ public class Rotation : MonoBehaviour
 			GameObject.Find("Player").transform.position = GameObject.Find("Player").transform.position + new Vector3(0f, -Mathf.Sqrt(2f) / 2f, -0.5f);
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = true;
 		}
-		else if (RuntimeServices.EqualityOperator(currentDirection, "down"))
+		else if (RuntimeServices.EqualityOperator(direction, "down"))
 		{
 			GameObject.Find("Main Camera").GetComponent<CameraControl>().playInputAvailable = false;
 			rotToPerform = rotateDown;
@@ -107,9 +106,7 @@ public class Rotation : MonoBehaviour
 		{
 			j = RuntimeServices.UnboxInt32(rows.Current);
 			sum = 0;
-			object o = RotToPerform[j];
-			if (!(o is UnityScript.Lang.Array)) o = RuntimeServices.Coerce(o, typeof(UnityScript.Lang.Array));
-			Rrow = (UnityScript.Lang.Array) o;
+			Rrow = (UnityScript.Lang.Array) RuntimeServices.Coerce(RotToPerform[j], typeof(UnityScript.Lang.Array));
 			UnityRuntimeServices.Update(rows, j);
 			
 			IEnumerator columns;

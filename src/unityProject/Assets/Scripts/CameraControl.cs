@@ -154,8 +154,6 @@ public class CameraControl : MonoBehaviour
     // resets selected level to start position 
     public virtual void LevelLoader()
     {
-        Object prefab = null;
-
         switch (currentLevel)
         {
             case 1:
@@ -163,7 +161,7 @@ public class CameraControl : MonoBehaviour
                 Destroy(GameObject.Find("Level1"));
 
                 // creates new level from prefab
-                prefab = Instantiate(Resources.Load("Level1"));
+                Instantiate(Resources.Load("Level1"));
 
                 // renames prefab as it has been switched with its clone
                 GameObject.Find("Level1(Clone)").name = "Level1";
@@ -178,7 +176,7 @@ public class CameraControl : MonoBehaviour
                 Destroy(GameObject.Find("Level2"));
 
                 // creates new level from prefab
-                prefab = Instantiate(Resources.Load("Level2"));
+                Instantiate(Resources.Load("Level2"));
 
                 // renames prefab as it has been switched with its clone
                 GameObject.Find("Level2(Clone)").name = "Level2";
@@ -193,7 +191,7 @@ public class CameraControl : MonoBehaviour
                 Destroy(GameObject.Find("Level3"));
 
                 // creates new level from prefab
-                prefab = Instantiate(Resources.Load("Level3"));
+                Instantiate(Resources.Load("Level3"));
 
                 // renames prefab as it has been switched with its clone
                 GameObject.Find("Level3(Clone)").name = "Level3";
