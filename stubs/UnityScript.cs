@@ -38,11 +38,6 @@ namespace Boo.Lang.Runtime
             return Convert.ToInt32(value);
         }
 
-        public static string op_Addition(string lhs, string rhs)
-        {
-            return lhs + rhs;
-        }
-
         // Turns a value into toType through toType's own implicit conversion
         public static object Coerce(object value, Type toType)
         {

@@ -63,7 +63,7 @@ public class LaserShooter : MonoBehaviour
 		go.GetComponent<Light>().intensity = 1;
 		go.GetComponent<Light>().range = 20;
 		go.GetComponent<MeshFilter>().mesh = this.mesh;
-		go.GetComponent<MeshRenderer>().material = (Material) Resources.Load(RuntimeServices.op_Addition("Materials/Ammo", colourIndex.ToString()));
+		go.GetComponent<MeshRenderer>().material = (Material) Resources.Load("Materials/Ammo" + colourIndex);
 		go.GetComponent<Rigidbody>().velocity = new Vector3(x, 0f, z);
 		go.AddComponent(typeof(BulletKill));
 		go.transform.Rotate(0f, (90 * Mathf.Abs(direction)), 0f);
